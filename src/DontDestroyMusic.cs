@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DontDestroyMusic : MonoBehaviour {
+
+	void Start () {
+		DontDestroyOnLoad (gameObject);
+	}
+}
