@@ -11,6 +11,7 @@ public class AdmobScript : MonoBehaviour
 		void Start ()
 		{
 				RequestBanner ();
+				RequestInterstitial ();
 		}
 
 		// Método que realiza la petición de anuncio.

@@ -105,7 +105,7 @@ public class PlayerActions : MonoBehaviour {
 			}else{
 				specialMovementCurrentTimer = 0;
 				anim.SetBool("SpecialMove", false);
-				count = specialButtonTimer;
+				count = 0;
 			}
 		}
 	}
