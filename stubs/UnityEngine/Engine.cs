@@ -72,6 +72,7 @@ namespace UnityEngine {
 
 		static void Load (int level, bool announce) {
 			pendingLevel = -1;
+			// Read first, so that a wrong index fails before anything is destroyed.
 			Action build = scenes[level].build;
 			foreach (GameObject obj in objects.ToArray ()) {
 				if (!obj.kept) {
@@ -83,8 +84,11 @@ namespace UnityEngine {
 			foreach (GameObject obj in objects.ToArray ()) {
 				Refresh (obj);
 			}
+			if (!announce) {
+				return;
+			}
 			foreach (GameObject obj in objects.ToArray ()) {
-				if (announce && obj.activeInHierarchy) {
+				if (obj.activeInHierarchy) {
 					obj.Message ("OnLevelWasLoaded", level);
 				}
 			}
