@@ -53,7 +53,8 @@ public class DataManagerScript : MonoBehaviour {
 			coinsPerTickLevel = 1;
 		}
 
-		healthLevelPrice = 60;
+		// 60, doubled for each level bought
+		healthLevelPrice = 60 << (healthLevel - 1);
 		coinsRateLevelPrice = 50 * coinsRateLevel * 3;
 		coinsPerTickLevelPrice = 100 * coinsPerTickLevel * 3;
 
@@ -160,30 +161,22 @@ public class DataManagerScript : MonoBehaviour {
 				switch (healthLevel) {
 				case 1:
 					Social.ReportProgress (ach_health2, 100.0f, (bool success) => {
-						if(success) {
-							IncreaseHealthStuff();
-						}
+						IncreaseHealthStuff();
 					});
 					break;
 				case 2:
 					Social.ReportProgress (ach_health3, 100.0f, (bool success) => {
-						if(success) {
-							IncreaseHealthStuff();
-						}
+						IncreaseHealthStuff();
 					});
 					break;
 				case 3:
 					Social.ReportProgress (ach_health4, 100.0f, (bool success) => {
-						if(success) {
-							IncreaseHealthStuff();
-						}
+						IncreaseHealthStuff();
 					});
 					break;
 				case 4:
 					Social.ReportProgress (ach_health5, 100.0f, (bool success) => {
-						if(success) {
-							IncreaseHealthStuff();
-						}
+						IncreaseHealthStuff();
 					});
 					break;
 				}

@@ -25,7 +25,7 @@ public class LogoFlow : MonoBehaviour {
 			if( success) {
 				LoadMenu();
 			} else {
-				LoadingScreen();
+				LoadMenu();
 			}
 		});
 	}

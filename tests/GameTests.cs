@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using Xunit;
 
@@ -61,6 +62,32 @@ public class GameTests {
 		Assert.True (done ());
 	}
 
+	// A games service that refuses every sign-in, as when the device is offline.
+	class Offline : ISocialPlatform, ILocalUser {
+		int signIns;
+
+		public ILocalUser localUser { get { return this; } }
+
+		public void Authenticate (Action<bool> callback) {
+			Assert.True (++signIns < 10, "Sign-in is retried at once.");
+			callback (false);
+		}
+
+		public void ReportProgress (string achievementID, double progress, Action<bool> callback) {
+			callback (false);
+		}
+
+		public void ReportScore (long score, string board, Action<bool> callback) {
+			callback (false);
+		}
+
+		public void ShowAchievementsUI () {
+		}
+
+		public void ShowLeaderboardUI () {
+		}
+	}
+
 	static GameObject[] ActiveTraps () {
 		return Engine.Objects.Where (obj => obj.activeInHierarchy && obj.GetComponent<HarmPlayer> ()).ToArray ();
 	}
@@ -77,6 +104,12 @@ public class GameTests {
 		bool signedIn = false;
 		Social.ReportProgress ("any", 100, success => signedIn = success);
 		Assert.True (signedIn);
+
+		Engine.Start (Scenes.All);
+		Engine.Run (0.02f);
+		Social.Active = new Offline ();
+		Engine.Run (3.1f);
+		Assert.Equal ("MainMenu", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -138,7 +171,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Shop_SellsNothingWithoutCoinsAndNoHealthWhenSignedOut () {
+	public void Shop_SellsNothingWithoutCoinsAndHealthAlsoWhenSignedOut () {
 		PlayerPrefs.SetInt ("coins", 59);
 		ToMenu ();
 		Click ("Menu", "IncreaseHealthLevel");
@@ -154,8 +187,9 @@ public class GameTests {
 		Click ("Menu", "IncreaseHealthLevel");
 		Click ("Menu", "IncreaseCoinProduction");
 		Engine.Run (0.02f);
-		Assert.Equal ("Lv. 1/5", TextOf ("healthLevel"));
+		Assert.Equal ("Lv. 2/5", TextOf ("healthLevel"));
 		Assert.Equal ("Lv. 2/5", TextOf ("CoinsProductionLevel"));
+		Assert.Equal (790, PlayerPrefs.GetInt ("coins"));
 	}
 
 	[Fact]
