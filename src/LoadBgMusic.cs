@@ -6,8 +6,8 @@ public class LoadBgMusic : MonoBehaviour {
 
 	void OnLevelWasLoaded(int level) {
 		if (level == 1) {
-			GameObject busc = GameObject.FindGameObjectWithTag ("BgMusic");
-			if (busc == null) {
+			GameObject existingMusic = GameObject.FindGameObjectWithTag ("BgMusic");
+			if (existingMusic == null) {
 				Instantiate (bgMusic, transform.position, Quaternion.identity);
 			}
 		}
